@@ -158,7 +158,6 @@ public class NeoIncubatorUI : MonoBehaviour
             newMonster.Monster.CommonTraits = newMonster.Monster.CommonTraits.Distinct().ToList();
             GameManager.Status.CurrentID++;
             GameManager.Status.FarmStatus.Incubators[GameManager.Instance.IncubatorID].Eggs.Remove(newMonster);
-            NameSelection.gameObject.SetActive(true);
             var gen = newMonster.Monster.Gender == Gender.Male ? "Male " : "Female ";
             if (newMonster.Monster.Gender == Gender.Other)
                 gen = string.Empty;
@@ -174,6 +173,7 @@ public class NeoIncubatorUI : MonoBehaviour
             GameManager.Status.FarmStatus.NeoIncubator.Egg = null;
             GameManager.Status.FarmStatus.NeoIncubator.Incubating = false;
             Refresh();
+            NameSelection.gameObject.SetActive(true);
         }
     }
 
