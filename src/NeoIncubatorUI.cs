@@ -148,7 +148,7 @@ public class NeoIncubatorUI : MonoBehaviour
             PlayerMessage.Instance.ShowMessage("A new monster was born");
             newMonster.Monster.Gender = MonsterMixer.DetermineGender(newMonster.Monster.Type);
             var monsterName = GameManager.RandomName(newMonster.Monster.Gender);
-            newMonster.Monster.Name = monsterName + " " + GameManager.Status.MonstersExisted.Count(m => m.Name == monsterName).ToRoman();
+            newMonster.Monster.Name = monsterName + " " + GameManager.Status.MonstersExisted.Count(m => m.Name.StartsWith(monsterName + " ")).ToRoman();
             newMonster.Monster.Level = 1;
             newMonster.Monster.ID = GameManager.Status.CurrentID;
             newMonster.Monster.BrithDate = GameManager.Status.CurrentTime;
