@@ -6,7 +6,6 @@ public class GameManager : MonoBehaviour
 {
     public static GameManager Instance;
     public static GameStatus Status = new();
-    // Indexed by MonsterType, and by Gender.
     public static readonly (string[] Abilities, string[] Traits)[] Species =
     {
         (new[] { "Flame Breath", "Triple Bite" }, new[] { "Three-Headed", "Fierce" }),

@@ -79,11 +79,11 @@ namespace UnityEngine
         public static float time;
         internal static List<(float Due, MonoBehaviour Target, string Method)> Invoked = new();
 
-        public static void Frames(int count, float deltaTime = 0.5f)
+        public static void Frames(int count)
         {
             for (; count > 0; count--)
             {
-                time += deltaTime;
+                time += 0.5f;
                 GameObject.All.Where(g => g.activeSelf).ToList().ForEach(g => g.Send("Update"));
                 foreach (var call in Invoked.Where(c => c.Due <= time).ToList())
                 {
