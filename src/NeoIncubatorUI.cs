@@ -74,11 +74,11 @@ public class NeoIncubatorUI : MonoBehaviour
         EggSelected = true;
         EggImage.sprite = GameManager.Instance.ItemIconDictionary.Get(Egg.Code + "BigIcon");
         EggImage.color = Color.white;
-        var x = new EggBeingIncubated();
+        var incubated = new EggBeingIncubated();
         var rand = new System.Random();
         if(Egg.Contents.IsNullOrEmpty())
         {
-            var y = new MonsterStats
+            var stats = new MonsterStats
             {
                 Level = 1,
                 Status = MonsterStatus.Idle,
@@ -86,27 +86,27 @@ public class NeoIncubatorUI : MonoBehaviour
                 Gender = rand.NextDouble() < 0.5 ? Gender.Male : Gender.Female,
                 EggIncubateLength = 2880,
             };
-            if (y.Type == MonsterType.Chimera || y.Type == MonsterType.Crab)
+            if (stats.Type == MonsterType.Chimera || stats.Type == MonsterType.Crab)
             {
-                y.Gender = Gender.Other;
+                stats.Gender = Gender.Other;
             }
-            y.Parent1 = -1;
-            y.Parent2 = -1;
-            y.BaseDomesticity = UnityEngine.Random.Range(35, 50);
-            GameManager.SetAbilitesBySpecies(ref y);
-            GameManager.SetBloodlineBySpecies(ref y);
-            y = MonsterMixer.GenerateNewBloodlineTraits(y);
-            y = MonsterMixer.GenerateNewTraits(y);
-            Egg.Contents = MonsterStats.ToJSON(y);
+            stats.Parent1 = -1;
+            stats.Parent2 = -1;
+            stats.BaseDomesticity = UnityEngine.Random.Range(35, 50);
+            GameManager.SetAbilitesBySpecies(ref stats);
+            GameManager.SetBloodlineBySpecies(ref stats);
+            stats = MonsterMixer.GenerateNewBloodlineTraits(stats);
+            stats = MonsterMixer.GenerateNewTraits(stats);
+            Egg.Contents = MonsterStats.ToJSON(stats);
         }
-        var u = MonsterStats.ParseToClass(Egg.Contents);
-        x.Monster = u;
-        x.Time = u.EggIncubateLength;
+        var monster = MonsterStats.ParseToClass(Egg.Contents);
+        incubated.Monster = monster;
+        incubated.Time = monster.EggIncubateLength;
         eggEntry = Egg;
-        GameManager.Status.FarmStatus.NeoIncubator.Egg = x;
-        if (u.Parent1 != -1)
+        GameManager.Status.FarmStatus.NeoIncubator.Egg = incubated;
+        if (monster.Parent1 != -1)
         {
-            Parent1.sprite = GameManager.Status.MonstersExisted[u.Parent1].Profile.Protrait;
+            Parent1.sprite = GameManager.Status.MonstersExisted[monster.Parent1].Profile.Protrait;
             Parent1.color = Color.white;
         }
         else
@@ -114,9 +114,9 @@ public class NeoIncubatorUI : MonoBehaviour
             Parent1.sprite = null;
             Parent1.color = Color.clear;
         }
-        if (u.Parent2 != -1)
+        if (monster.Parent2 != -1)
         {
-            Parent2.sprite = GameManager.Status.MonstersExisted[u.Parent2].Profile.Protrait;
+            Parent2.sprite = GameManager.Status.MonstersExisted[monster.Parent2].Profile.Protrait;
             Parent2.color = Color.white;
         }
         else
